@@ -59,9 +59,10 @@ public static class Program
     return controller;
   }
 
-  // Builds the page's admobdemo as its scene holds it, and starts it.
+  // Destroys the page before, then builds the page's admobdemo as its scene holds it, and starts it.
   public static void LoadScene(string name)
   {
+    current?.SendMessage("OnDestroy");
     int page = int.Parse(name);
     admobdemo demo = new admobdemo {
       lbl = new UILabel(), nextLevel = (page + 1).ToString(),

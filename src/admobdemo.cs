@@ -86,6 +86,13 @@ public class admobdemo : MonoBehaviour {
       ad.loadInterstitial();
   }
 
+  // The ad plugin outlives the scene, so its handlers go with this page.
+  void OnDestroy()
+  {
+    ad.interstitialEventHandler -= onInterstitialEvent;
+    ad.rewardedVideoEventHandler -= onRewardedVideoEvent;
+  }
+
   void Update()
   {
     // A scene whose next level is "2" is the first page, so back does nothing there.

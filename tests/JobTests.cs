@@ -102,7 +102,11 @@ public class ScreenControllerTests : Stage
 
 public class AdmobDemoTests : Stage
 {
-  public AdmobDemoTests() { Application.levelLoaded = Program.LoadScene; }
+  public AdmobDemoTests()
+  {
+    Application.levelLoaded = Program.LoadScene;
+    Program.current = null;
+  }
 
   admobdemo Page(string name)
   {
@@ -145,6 +149,8 @@ public class AdmobDemoTests : Stage
   [Fact]
   public void LoadWebPlaysVideoOnlyWhenShowVideo()
   {
+    Page("5");
+    Page("4");
     admobdemo page5 = Page("5");
     page5.showVideo = false;
     Assert.Equal(Opened, Send("LoadWeb"));
@@ -160,7 +166,9 @@ public class AdmobDemoTests : Stage
     AppConstant.fullAdsID = "";
     try
     {
+      UILabel left = Page("1").lbl;
       Assert.Equal("Failed to load: no ad unit id", Page("3").lbl.text);
+      Assert.Equal(AppConstant.appName, left.text);
     }
     finally
     {
