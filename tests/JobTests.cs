@@ -21,9 +21,10 @@ public abstract class Stage
 
   protected Stage()
   {
-    // A new run: the plugin starts with no ads loaded and no handlers.
+    // A new run: the plugin starts with no ads loaded and no handlers, and no page is loaded.
     typeof(Admob).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     Application.levelLoaded = null;
+    Program.current = null;
     Console.SetOut(output);
   }
 
@@ -102,11 +103,7 @@ public class ScreenControllerTests : Stage
 
 public class AdmobDemoTests : Stage
 {
-  public AdmobDemoTests()
-  {
-    Application.levelLoaded = Program.LoadScene;
-    Program.current = null;
-  }
+  public AdmobDemoTests() { Application.levelLoaded = Program.LoadScene; }
 
   admobdemo Page(string name)
   {
